@@ -348,21 +348,14 @@ public class upgradeScript : MonoBehaviour
 	/// </summary>
 	private float harga(float lvl)
 	{
-		float num = 25f;
-		float num2 = 0f;
-		num2 = num + num2;
+		float dasar = 25f;
+		float total = dasar;
 		for (int i = 0; i <= lvl; i++)
 		{
-			num2 = num * i + num2;
-			Debug.Log(string.Concat(new object[]
-			{
-				"level ",
-				i,
-				" = ",
-				num2
-			}));
+			total += dasar * i;
+			Debug.Log("level " + i + " = " + total);
 		}
-		return num2;
+		return total;
 	}
 
 	public AudioClip a;
