@@ -26,7 +26,7 @@ public class upgradeScript : MonoBehaviour
 	{
 		if (this.state == 1)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(this.a4);
+			this.GetComponent<AudioSource>().PlayOneShot(this.a4);
 			// The price is read from the current level, so it must be taken before the level is
 			// raised below.
 			this.coin -= (int)this.harga(this.save.bisnya[this.index].LvlSpeed);
@@ -41,7 +41,7 @@ public class upgradeScript : MonoBehaviour
 	{
 		if (this.state == 1)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(this.a2);
+			this.GetComponent<AudioSource>().PlayOneShot(this.a2);
 			this.coin -= (int)this.harga(this.save.bisnya[this.index].LvlHandling);
 			PlayerPrefs.SetInt("teloletCoin", this.coin);
 			this.save.bisnya[this.index].LvlHandling++;
@@ -54,7 +54,7 @@ public class upgradeScript : MonoBehaviour
 	{
 		if (this.state == 1)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(this.a3);
+			this.GetComponent<AudioSource>().PlayOneShot(this.a3);
 			this.coin -= (int)this.harga(this.save.bisnya[this.index].LvlFuel);
 			PlayerPrefs.SetInt("teloletCoin", this.coin);
 			this.save.bisnya[this.index].LvlFuel++;
@@ -179,13 +179,13 @@ public class upgradeScript : MonoBehaviour
 
 	public void iapBtn()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(this.a4);
+		this.GetComponent<AudioSource>().PlayOneShot(this.a4);
 		this.iap.BuyProductID("coin500", 0);
 	}
 
 	public void backBtn()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(this.a);
+		this.GetComponent<AudioSource>().PlayOneShot(this.a);
 		// The sound plays on every tap, but only the first tap starts a scene load. Later taps do
 		// nothing while the fade runs.
 		if (this.udahpencet == 0)
@@ -197,7 +197,7 @@ public class upgradeScript : MonoBehaviour
 
 	public void garageBtn()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(this.a);
+		this.GetComponent<AudioSource>().PlayOneShot(this.a);
 		if (this.udahpencet == 0)
 		{
 			Fader.Instance.FadeIn(1f).LoadLevel("gacha").FadeOut(1f);
@@ -207,7 +207,7 @@ public class upgradeScript : MonoBehaviour
 
 	public void playBtn()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(this.a);
+		this.GetComponent<AudioSource>().PlayOneShot(this.a);
 		if (this.udahpencet == 0)
 		{
 			Fader.Instance.FadeIn(1f).LoadLevel("selectgame").FadeOut(1f);
